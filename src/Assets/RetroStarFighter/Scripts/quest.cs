@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class quest : MonoBehaviour {
+
+	public int cantidad;
+	public int objeto;
+
+}

@@ -1,0 +1,17 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class Delete : MonoBehaviour {
+
+	public int tiempo;
+
+	void Start () {
+		StartCoroutine (die ());
+	}
+
+	IEnumerator die(){
+		yield return new WaitForSeconds (tiempo);
+		Destroy (gameObject);
+	}
+}
