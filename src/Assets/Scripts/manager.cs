@@ -111,7 +111,13 @@ public class manager : MonoBehaviour
     }
 
 	public void carga(){
-
+        player.GetComponent<Jugador>().vida = vida;
+        player.GetComponent<Jugador>().vidaMax = vidaMax;
+        player.GetComponent<Jugador>().dinero = (int)dinero;
+        player.GetComponent<Jugador>().exp = exp;
+        player.GetComponent<Jugador>().expMax = expMax;
+        player.GetComponent<Jugador>().nivel = niv;
+        player.GetComponent<Jugador>().puntos = (int)puntos;
 	}
     public void guarda()
     {

@@ -49,7 +49,7 @@ public class Enemigo : MonoBehaviour {
 		humoB = humoObjB.GetComponent<ParticleSystem> ();
 		sparksA = sparksObjA.GetComponent<ParticleSystem>();
 		sparksB = sparksObjB.GetComponent<ParticleSystem>();
-		random = Random.Range(0,disparos.Length);
+		this.random = Random.Range(0,disparos.Length);
 		manager = GameObject.Find ("Player").GetComponent<manager>();
 		player = GameObject.Find ("Jugador").transform;
 		play = GameObject.Find ("Jugador").transform.GetComponent<Jugador>();
