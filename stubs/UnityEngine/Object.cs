@@ -23,8 +23,7 @@ namespace UnityEngine
             {
                 if (pair.Key is Component) CopyFields(pair.Key, pair.Value, map);
             }
-            Vector3 delta = position - source.transform.position;
-            foreach (Transform t in copy.GetComponentsInChildren<Transform>(true)) t.position += delta;
+            copy.transform.position = position;
             copy.transform.rotation = rotation;
             copy.name = source.name + "(Clone)";
             return (T)map[original];
@@ -178,7 +177,7 @@ namespace UnityEngine
     {
         [NonSerialized] Transform padre;
         [NonSerialized] internal readonly List<Transform> children = new List<Transform>();
-        public Vector3 position;
+        Vector3 lugar;
         public Quaternion rotation = Quaternion.identity;
 
         public Transform parent
@@ -189,6 +188,18 @@ namespace UnityEngine
                 if (padre != null) padre.children.Remove(this);
                 padre = value;
                 if (padre != null) padre.children.Add(this);
+            }
+        }
+
+        /// <summary>World position; children move with their parent, keeping their offset.</summary>
+        public Vector3 position
+        {
+            get { return lugar; }
+            set
+            {
+                Vector3 delta = value - lugar;
+                lugar = value;
+                foreach (Transform child in children) child.position += delta;
             }
         }
 
