@@ -330,6 +330,7 @@ public class Jugador : MonoBehaviour
     IEnumerator atarashiShip()
     {
         manager.extra = SP;
+        GameObject.Find("Camara B").GetComponent<Bases>().enBase = false;
         ded.SetActive(false);
         death.GetComponent<Animation>().Play("muerteB");
         yield return new WaitForSeconds(0.1f);

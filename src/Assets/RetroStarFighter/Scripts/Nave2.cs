@@ -620,6 +620,7 @@ public class Nave2 : MonoBehaviour
         GameObject.Find("Jugador").GetComponent<Jugador>().lvlRestart();
         GameObject.Find("Jugador").GetComponent<Jugador>().vida = GameObject.Find("Jugador").GetComponent<Jugador>().vidaMax;
         manager.UI.SetActive(true);
+        manager.pausa.SetActive(true);
     }
 
 }
