@@ -77,6 +77,22 @@ public class Reglas
     }
 
     [Fact]
+    public void Base_prices_come_from_the_materials_and_charisma()
+    {
+        Jugando();
+        BasesMain main = Get<BasesMain>("Base");
+        Assert.Equal(ElJugador.GetComponent<Inventario>().precio, main.precio2);
+        ElJugador.carisma = 50;
+        int compra = main.precioC[0], venta = main.precioV[0];
+        Lleva(new Vector3(0, 0, 25));
+        Do("press E");
+        Assert.Equal((compra + 15, venta + 12), (LasBases.precio[0], LasBases.precioV[0]));
+        Assert.Equal(LasBases.precio[0] + " Cr", LasBases.precios[0].text);
+        Do("press E");
+        Assert.Equal((compra, venta), (main.precioC[0], main.precioV[0]));
+    }
+
+    [Fact]
     public void A_mission_is_claimed_only_when_ready()
     {
         Jugando();
@@ -188,7 +204,7 @@ public class Reglas
         ElManager.solarium[sector] = 10; ElManager.solariumTop[sector] = 100;
         Lleva(new Vector3(0, 0, 50));
         Do("press E");
-        Assert.Equal("N/A", LasBases.priceSun.text);
+        Assert.Equal(("N/A", "-16 %"), (LasBases.priceSun.text, LasBases.probSun.text));
         Assert.False(LasBases.comprameSol.interactable);
         Do("press E");
         ElManager.solarium[sector] = 90;

@@ -351,6 +351,9 @@ public class Trabajos
         float vida = ElJugador.vida;
         Do("wait 4");
         Assert.True(ElJugador.vida < vida);
+        enemigo.vida = enemigo.vidaMax * 35 / 100;
+        Do("wait 0.04");
+        Assert.True(enemigo.humoObjA.activeSelf && enemigo.sparksObjB.activeSelf && !enemigo.humoObjB.activeSelf);
         enemigo.vida = 1;
         Do("wait 0.1");
         Assert.Contains(enemigo.agent.destination, Engine.objects.Where(o => o.tag == "run").Select(o => o.transform.position));

@@ -42,7 +42,7 @@ namespace UnityEngine
         /// <summary>An empty world, as before the first scene.</summary>
         public static void Reset()
         {
-            objects.Clear(); destroying.Clear(); rutinas.Clear(); touching.Clear(); scenes.Clear();
+            objects.Clear(); destroying.Clear(); rutinas.Clear(); touching.Clear(); scenes.Clear(); errors.Clear();
             scene = ""; pending = null; quit = false;
             Time.timeScale = 1; Time.deltaTime = frame;
             Input.Reset();

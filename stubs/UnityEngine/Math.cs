@@ -102,8 +102,6 @@ namespace UnityEngine
 
         public static Quaternion operator *(Quaternion a, Quaternion b) { return new Quaternion(a.q * b.q); }
         public static Vector3 operator *(Quaternion r, Vector3 v) { return new Vector3(N.Vector3.Transform(v.n, r.q)); }
-
-        public override string ToString() { return eulerAngles.ToString(); }
     }
 
     public struct Color
