@@ -21,6 +21,7 @@ namespace UnityEngine
         static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
         static readonly HashSet<string> errors = new HashSet<string>();
         internal static string pending;
+        static bool stepping;
 
         class Rutina
         {
@@ -80,12 +81,14 @@ namespace UnityEngine
                 Physics();
             }
             foreach (MonoBehaviour b in Behaviours()) if (b.started && b.enabled) Send(b, "Update");
+            stepping = true;
             foreach (Rutina r in rutinas.ToArray())
             {
                 if (r.fresh) { r.fresh = false; continue; }
                 r.wait -= Time.deltaTime;
                 if (r.wait <= 0.0001f) Step(r);
             }
+            stepping = false;
             foreach (MonoBehaviour b in Behaviours()) if (b.started && b.enabled) Send(b, "LateUpdate");
             foreach (GameObject o in destroying.ToArray())
             {
@@ -110,7 +113,8 @@ namespace UnityEngine
 
         internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            var r = new Rutina { owner = owner, routine = routine, fresh = true };
+            // Started before this frame's coroutines run, it waits from the next frame on.
+            var r = new Rutina { owner = owner, routine = routine, fresh = !stepping };
             rutinas.Add(r);
             Step(r);
         }
