@@ -26,7 +26,7 @@ public static class Scenes
         Engine.Load("splash");
     }
 
-    static void Player()
+    static manager Player()
     {
         GameObject root = Obj("Player", null);
         manager m = root.AddComponent<manager>();
@@ -107,6 +107,7 @@ public static class Scenes
         m.textoNivel = Obj("Viaja", root.transform);
         Fill(root);
         b.bas = m.bases; b.aVer = m.click;
+        return m;
     }
 
     static GameObject Part(GameObject ship, Jugador j, string cat, int i)
@@ -121,9 +122,9 @@ public static class Scenes
 
     static void Splash()
     {
-        Player();
+        manager m = Player();
         splash s = Obj("Splash", null).AddComponent<splash>();
-        s.manager = GameObject.Find("Player").GetComponent<manager>();
+        s.manager = m;
         s.boton = KeyCode.Return; s.tiempo = 3; s.escena = "Menu";
         Fill(s.gameObject);
     }

@@ -37,6 +37,9 @@ static class Juego
     public static manager ElManager { get { return Get<manager>("Player"); } }
     public static Bases LasBases { get { return Get<Bases>("Camara B"); } }
 
+    /// <summary>The asteroid prefab of the sector's fields.</summary>
+    public static GameObject Roca { get { return Get<randomGenV2>("Generador").objetos[1].GetComponent<multAst>().asteroides[0]; } }
+
     /// <summary>Puts the ship at a place, as flying there would, and lets the physics see it.</summary>
     public static void Lleva(Vector3 place)
     {

@@ -135,7 +135,7 @@ public class Reglas
         Lleva(new Vector3(200, 0, 0));
         Inventario inv = ElJugador.GetComponent<Inventario>();
         inv.cantidad[0] = 49;
-        GameObject prefab = Get<randomGenV2>("Generador").objetos[1].GetComponent<multAst>().asteroides[0].GetComponent<Asteroide>().loot;
+        GameObject prefab = Roca.GetComponent<Asteroide>().loot;
         Object.Instantiate(prefab, new Vector3(200, 0, 3), Quaternion.identity);
         Do("wait 2");
         Assert.Equal((50, 50f, 1f), (inv.cantidad[0], inv.tots, ElManager.rec));

@@ -326,7 +326,7 @@ public class Trabajos
     {
         Jugando();
         Lleva(new Vector3(200, 0, 0));
-        GameObject prefab = Get<randomGenV2>("Generador").objetos[1].GetComponent<multAst>().asteroides[0].GetComponent<Asteroide>().loot;
+        GameObject prefab = Roca.GetComponent<Asteroide>().loot;
         Loot loot = Object.Instantiate(prefab, new Vector3(200, 0, 7), Quaternion.identity).GetComponent<Loot>();
         loot.valor = 4;
         Do("wait 2.5");
@@ -453,8 +453,7 @@ public class Trabajos
     public void Job23_Clean_up_in_spawn_zones_and_after_a_time()
     {
         Jugando();
-        GameObject prefab = Get<randomGenV2>("Generador").objetos[1].GetComponent<multAst>().asteroides[0];
-        GameObject roca = Object.Instantiate(prefab, Obj("Inicio").transform.position, Quaternion.identity);
+        GameObject roca = Object.Instantiate(Roca, Obj("Inicio").transform.position, Quaternion.identity);
         Do("wait 0.04");
         Assert.DoesNotContain(roca, Engine.objects);
         Lleva(new Vector3(200, 0, 0));

@@ -36,7 +36,7 @@ namespace UnityEngine
         /// <summary>Prefabs are objects the scene does not hold: Find does not see them and the loop does not run them.</summary>
         public static GameObject Prefab(GameObject root)
         {
-            foreach (Transform t in root.GetComponentsInChildren<Transform>(true)) Remove(t.gameObject);
+            RemoveTree(root);
             return root;
         }
 
@@ -90,13 +90,15 @@ namespace UnityEngine
             }
             stepping = false;
             foreach (MonoBehaviour b in Behaviours()) if (b.started && b.enabled) Send(b, "LateUpdate");
-            foreach (GameObject o in destroying.ToArray())
-            {
-                foreach (Transform t in o.GetComponentsInChildren<Transform>(true)) Remove(t.gameObject);
-            }
+            foreach (GameObject o in destroying.ToArray()) RemoveTree(o);
             destroying.Clear();
             Input.EndFrame();
             if (pending != null) { string next = pending; pending = null; Load(next); }
+        }
+
+        static void RemoveTree(GameObject root)
+        {
+            foreach (Transform t in root.GetComponentsInChildren<Transform>(true)) Remove(t.gameObject);
         }
 
         static void Remove(GameObject o)
