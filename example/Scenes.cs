@@ -72,8 +72,9 @@ public static class Scenes
         nave.nombres = new[] { "Cuerpo", "Vidrio", "Propulsor", "Detalle" };
         nave.categorias = nave.nombres.Select(n => Mat("skin " + n, new Color(1, 1, 1))).ToArray();
         nave.colores = tonos.Select((c, i) => Mat("color " + i, c)).ToArray();
-        nave.cuerps = nave.colores.Take(3).ToArray(); nave.vids = nave.colores.Skip(3).Take(3).ToArray();
-        nave.thrus = nave.colores.Skip(6).ToArray(); nave.dets = nave.colores.Take(3).ToArray();
+        // The swatches azar maps to the colour list: body 8/7/3, glass 4/0/2, thruster 8/6/1.
+        nave.cuerps = new[] { 8, 7, 3 }.Select(i => nave.colores[i]).ToArray(); nave.vids = new[] { 4, 0, 2 }.Select(i => nave.colores[i]).ToArray();
+        nave.thrus = new[] { 8, 6, 1 }.Select(i => nave.colores[i]).ToArray(); nave.dets = nave.colores.Take(3).ToArray();
 
         GameObject cam = Obj("Camara B", root.transform);
         cam.SetActive(false);
@@ -104,6 +105,7 @@ public static class Scenes
         pasuMenu pausa = Obj("Pausa", root.transform).AddComponent<pasuMenu>();
         pausa.pausa = KeyCode.Escape; pausa.musica = audio;
         m.pausa = pausa.gameObject;
+        m.pausa.SetActive(false);
         m.textoNivel = Obj("Viaja", root.transform);
         Fill(root);
         b.bas = m.bases; b.aVer = m.click;

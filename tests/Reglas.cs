@@ -97,7 +97,8 @@ public class Reglas
     {
         Jugando();
         Lleva(new Vector3(0, 0, 25));
-        Do("press E");
+        Do("press E", B + "Reclama");
+        Assert.Equal((500, 0f), (ElJugador.dinero, ElManager.qCom));
         LasBases.accionN = 1; LasBases.objetoN = 2; LasBases.cantidadAccion = 3; LasBases.rewardN = 5; LasBases.cantidadReward = 4;
         Do(B + "getMe", B + "Reclama");
         Assert.Equal((true, 0), (LasBases.onQuest, ElJugador.GetComponent<Inventario>().cantidad[5]));
@@ -109,6 +110,15 @@ public class Reglas
         Assert.InRange(ElJugador.dinero, 510, 600);
         Assert.Equal((1f, 1f), (ElManager.qAcc, ElManager.qCom));
         Assert.Equal("No hay ninguna misión activa", LasBases.questP.text);
+        LasBases.accionN = 0; LasBases.objetoN = 12; LasBases.cantidadAccion = 1;
+        Do(B + "getMe");
+        Get<BasesMain>("Base").accion = 1;
+        Do("press E");
+        Get<Enemigo>("Enemigo").vida = 0;
+        Do("wait 0.04");
+        Assert.Equal("Destruye 1/1 enemigos", LasBases.questP.text);
+        Do(B + "Reclama");
+        Assert.Equal((8, 2f), (ElJugador.GetComponent<Inventario>().cantidad[5], ElManager.qCom));
     }
 
     [Fact]
@@ -182,14 +192,21 @@ public class Reglas
     public void A_new_ship_keeps_the_money_and_buys_back_extra_skill_points()
     {
         Jugando();
+        Do("click \"Camara B\" Character moreHP", "click \"Camara B\" Character moreCar");
         ElJugador.nivel = 2; ElJugador.dinero = 1000; ElJugador.vida = 0;
         Do("wait 0.04", "set Jugador.SPTog true", "set Jugador.returnSPCount 1", "click Jugador Jugador halfSP true");
         Assert.Equal((2, 500), (ElManager.extraSP, ElManager.precioSP));
-        Do("click Jugador Jugador newShip", "wait 1");
+        Do("click Jugador Jugador newShip");
+        Enemigo enemigo = Get<Enemigo>("Enemigo");
+        enemigo.transform.position = ElJugador.transform.position + new Vector3(0, 0, 6);
+        enemigo.agent.SetDestination(ElJugador.transform.position);
+        Do("wait 1");
         Assert.Equal("jugador", Engine.scene);
         Assert.True(Obj("Camara A").activeSelf);
         Do("click Nave Nave2 jugar", "wait 2");
-        Assert.Equal((7, 600), (ElJugador.puntos, ElJugador.dinero));
+        Assert.Equal((7, 500, 1f), (ElJugador.puntos, ElJugador.dinero, ElManager.deds));
+        Assert.Equal((Get<Nave2>("Nave").hpTot, 0f), (ElJugador.vidaMax, ElJugador.carisma));
+        Assert.False(ElJugador.ded.activeSelf);
         Lleva(new Vector3(200, 0, 0));
         Do("press Space");
         Assert.Contains(Engine.objects, o => o.name == "Bala(Clone)");

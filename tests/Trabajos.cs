@@ -22,7 +22,9 @@ public class Trabajos
     public void Job02_Main_menu_panels_options_new_game_and_bye()
     {
         Scenes.Start();
-        Do("wait 3.2", "click Menu mainMenu Opciones");
+        Do("wait 3.2", "press Escape");
+        Assert.Equal(1f, Time.timeScale);
+        Do("click Menu mainMenu Opciones");
         Assert.Equal("optIn", Get<Animation>("mainMenu.opt").lastPlayed);
         Do("click Menu mainMenu Creds");
         Assert.Equal("optOut", Get<Animation>("mainMenu.opt").lastPlayed);
@@ -41,7 +43,10 @@ public class Trabajos
         Do("wait 1");
         Assert.Equal("jugador", Engine.scene);
         Assert.True(Obj("Jugador").activeInHierarchy);
-        Do("click Player manager gobacko", "wait 1.1", "click Menu mainMenu Bye");
+        Do("click Nave Nave2 jugar", "wait 2");
+        Assert.Equal(0.5f, Get<pasuMenu>("Pausa").mus.value);
+        Scenes.Start();
+        Do("wait 3.2", "click Menu mainMenu Bye");
         Assert.True(Engine.quit);
     }
 
@@ -61,7 +66,13 @@ public class Trabajos
         Do("click Nave Nave2 NextSkin", "click Nave Nave2 NextColor");
         Assert.Equal(nave.colores[nave.vidC].color, nave.categorias[1].color);
         Assert.Equal(nave.colores[nave.vidC].color, nave.colors.color);
-        Do("click Nave Nave2 azar", "set Nave2.giro 0.25");
+        for (int i = 0; i < 8; i++)
+        {
+            Do("click Nave Nave2 azar");
+            Assert.Equal((nave.colores[nave.cuerpC].color, nave.colores[nave.vidC].color, nave.colores[nave.thrustC].color),
+                (nave.categorias[0].color, nave.categorias[1].color, nave.categorias[2].color));
+        }
+        Do("set Nave2.giro 0.25");
         Assert.Equal(90f, ElJugador.transform.eulerAngles.y, 1);
         Pieza[] partes = new[] { nave.piezasVid[nave.vid], nave.piezasAla[nave.ala], nave.piezasCanon[nave.canon], nave.piezasThr[nave.thr], nave.piezasDet[nave.det] }
             .Select(p => p.GetComponent<Pieza>()).ToArray();
@@ -201,10 +212,15 @@ public class Trabajos
         Assert.Equal("6", inv.cant[1].text);
         Do("press I");
         Assert.True(Get<Info>("Camara B").inv.activeSelf);
-        Do("click \"Camara B\" Info lastMat", "click \"Camara B\" Info cantMore", "click \"Camara B\" Info cantMore");
+        string I = "click \"Camara B\" Info ";
+        Do(I + "lastMat", I + "cantMore", I + "cantMore", I + "cantMore", I + "nextMat");
+        Assert.Equal("0/0", Get<Info>("Camara B").quantity.text);
+        Do(I + "nextMat", I + "cantMore", I + "cantMore", I + "cantMore", I + "lastMat", I + "burnMe", I + "quemame");
+        Assert.Equal(0, inv.cantidad[0]);
+        Do(I + "lastMat", I + "cantMore", I + "cantMore");
         Assert.Equal("Antimateria", Get<Info>("Camara B").objeto.text);
         Assert.Equal("2/4", Get<Info>("Camara B").quantity.text);
-        Do("click \"Camara B\" Info burnMe", "click \"Camara B\" Info quemame");
+        Do(I + "burnMe", I + "quemame");
         Assert.Equal(2, inv.cantidad[11]);
         Assert.False(Get<Info>("Camara B").burn.activeSelf);
     }
@@ -264,6 +280,8 @@ public class Trabajos
             Assert.InRange(m.solarium[i], 10, m.solariumTop[i] - 10);
         }
         Assert.Equal("starnest", RenderSettings.skybox.name);
+        Do("click Player manager carga");
+        Assert.Equal((500, ElJugador.vidaMax), (ElJugador.dinero, ElJugador.vida));
         Do("click Player manager guarda");
         ElJugador.dinero = 7; ElJugador.nivel = 4; ElJugador.vidaMax = 1;
         Do("click Player manager carga");
@@ -387,6 +405,7 @@ public class Trabajos
         int dinero = ElJugador.dinero;
         Do("click \"Camara B\" Bases fixMe", "wait 9");
         Assert.Equal((dinero - 10, ElJugador.vidaMax), (ElJugador.dinero, ElJugador.vida));
+        Assert.Equal(2 * precio + 10, ElManager.monGas);
     }
 
     [Fact]
@@ -439,7 +458,7 @@ public class Trabajos
         Scenes.Start();
         musica musica = Get<musica>("Player");
         AudioSource fuente = Get<AudioSource>("Player");
-        musica.menuTimes = new[] { 1, 1 };
+        musica.menuTimes = new[] { 1, 1 }; musica.backgroundTimes = new[] { 1, 1 };
         Do("wait 3.2");
         Assert.Contains(fuente.lastPlayed, new[] { "menu1", "menu2" });
         fuente.lastPlayed = null;
@@ -447,6 +466,12 @@ public class Trabajos
         Assert.Contains(fuente.lastPlayed, new[] { "menu1", "menu2" });
         Do("click Menu mainMenu NG", "wait 1", "click Nave Nave2 jugar", "wait 1.1");
         Assert.Contains(fuente.lastPlayed, new[] { "fondo1", "fondo2" });
+        Do("wait 0.5", "press Escape", "click Player manager gobacko", "wait 1.1");
+        fuente.lastPlayed = null;
+        while (fuente.lastPlayed == null) Do("wait 0.02");
+        fuente.lastPlayed = null;
+        Do("wait 0.96");
+        Assert.Null(fuente.lastPlayed);
     }
 
     [Fact]

@@ -40,8 +40,8 @@ public class Bases : MonoBehaviour {
 	private int cantidadMisionesF;
 	private int cantidadRewardF;
 	private int cantidadAccionF;
-	private int accionNF;
-	private int objetoNF;
+	public int accionNF;
+	public int objetoNF;
 	private int rewardNF;
 	public Text questP;
 	public Text recom;
@@ -140,7 +140,7 @@ public class Bases : MonoBehaviour {
 		if (precioFix <= player.dinero && player.vida != player.vidaMax) 
 		{
 			player.reparar ();
-			GameObject.Find ("Player").GetComponent<manager> ().monGan = GameObject.Find ("Player").GetComponent<manager> ().monGan - precioFix;
+			GameObject.Find ("Player").GetComponent<manager> ().monGas = GameObject.Find ("Player").GetComponent<manager> ().monGas + precioFix;
 			player.dinero = player.dinero - precioFix;
 			cierra ();
 		}
@@ -150,7 +150,7 @@ public class Bases : MonoBehaviour {
 		if (redy) {
 			GameObject.Find ("Player").GetComponent<manager>().qCom++;
 			onQuest = false;
-			if (accionN != 0) {
+			if (accionNF != 0) {
 				inventory.cantidad [objetoNF] = inventory.cantidad [objetoNF] - cantidadAccionF;
 			}
 			inventory.cantidad [rewardNF] = inventory.cantidad [rewardNF] + cantidadRewardF;
@@ -202,7 +202,7 @@ public class Bases : MonoBehaviour {
 			questP.text = "No hay ninguna misión activa"; 
 			recom.text = "NA";
 		}
-		if (cantidadAccionF <= avance) 
+		if (onQuest && cantidadAccionF <= avance) 
 		{
 			redy = true;
 		}
@@ -465,7 +465,7 @@ public class Bases : MonoBehaviour {
 		{
 			inventory.tots = inventory.tots + cantidad;
 			inventory.cantidad [current] = inventory.cantidad [current] + cantidad;
-			GameObject.Find ("Player").GetComponent<manager> ().monGan = GameObject.Find ("Player").GetComponent<manager> ().monGan - precio [current]*cantidad;
+			GameObject.Find ("Player").GetComponent<manager> ().monGas = GameObject.Find ("Player").GetComponent<manager> ().monGas + precio [current]*cantidad;
 			player.dinero = player.dinero - precio [current]*cantidad;
 			cantidad = 0;
 		}
@@ -533,7 +533,7 @@ public class Bases : MonoBehaviour {
 			exitSun ();
 			this.baseSol.mensajeText.text = "Compraste una pieza de solarium por " + this.baseSol.precio + " creditos!";
 			player.solarium++;
-			GameObject.Find ("Player").GetComponent<manager>().monGan = GameObject.Find ("Player").GetComponent<manager>().monGan - (int)this.baseSol.precio;
+			GameObject.Find ("Player").GetComponent<manager>().monGas = GameObject.Find ("Player").GetComponent<manager>().monGas + (int)this.baseSol.precio;
 			player.dinero = player.dinero - (int)this.baseSol.precio;
 		} 
 		else

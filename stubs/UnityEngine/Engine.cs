@@ -84,6 +84,7 @@ namespace UnityEngine
             stepping = true;
             foreach (Rutina r in rutinas.ToArray())
             {
+                if (!rutinas.Contains(r)) continue;
                 if (r.fresh) { r.fresh = false; continue; }
                 r.wait -= Time.deltaTime;
                 if (r.wait <= 0.0001f) Step(r);
@@ -120,6 +121,8 @@ namespace UnityEngine
             rutinas.Add(r);
             Step(r);
         }
+
+        internal static void StopCoroutines(MonoBehaviour owner) { rutinas.RemoveAll(r => r.owner == owner); }
 
         static void Step(Rutina r)
         {

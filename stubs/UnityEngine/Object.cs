@@ -171,6 +171,8 @@ namespace UnityEngine
         {
             Engine.StartCoroutine(this, routine);
         }
+
+        public void StopAllCoroutines() { Engine.StopCoroutines(this); }
     }
 
     public class Transform : Component

@@ -83,6 +83,7 @@ public class Info : MonoBehaviour
         {
             current += 1;
         }
+        cantidad = 0;
     }
     public void lastMat()
     {
@@ -94,6 +95,7 @@ public class Info : MonoBehaviour
         {
             current -= 1;
         }
+        cantidad = 0;
     }
 
     public void burnMe()

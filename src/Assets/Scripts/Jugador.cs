@@ -330,7 +330,6 @@ public class Jugador : MonoBehaviour
     IEnumerator atarashiShip()
     {
         manager.extra = SP;
-        GameObject.Find("Camara B").GetComponent<Bases>().enBase = false;
         ded.SetActive(false);
         death.GetComponent<Animation>().Play("muerteB");
         yield return new WaitForSeconds(0.1f);
@@ -339,7 +338,7 @@ public class Jugador : MonoBehaviour
         yield return new WaitForSeconds(0.1f);
         if(SP == true)
         {
-            manager.moneyLeft = dinero - ((int)returnMySp * 200);
+            manager.moneyLeft = dinero - ((int)returnMySp * 250);
         }
         else
         {

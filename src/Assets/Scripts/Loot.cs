@@ -95,7 +95,7 @@ public class Loot : MonoBehaviour
                     }
                 }
 
-                if(coso.objetoN == valor)
+                if(coso.objetoNF == valor)
                 {
                     coso.avance += cantidad;
                 }

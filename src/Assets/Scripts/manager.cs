@@ -111,6 +111,7 @@ public class manager : MonoBehaviour
     }
 
 	public void carga(){
+        if (vist == 0) return;
         player.GetComponent<Jugador>().vida = vida;
         player.GetComponent<Jugador>().vidaMax = vidaMax;
         player.GetComponent<Jugador>().dinero = (int)dinero;

@@ -24,6 +24,7 @@ public class musica : MonoBehaviour
         {
             can = false;
             inMenu = true;
+            StopAllCoroutines();
             StartCoroutine(playMe());
         }
         if (n == "tierradenadie" || n == "sectores")
@@ -31,6 +32,7 @@ public class musica : MonoBehaviour
             if (!can)
             {
                 inMenu = false;
+                StopAllCoroutines();
                 StartCoroutine(playMe());
                 can = true;
             }

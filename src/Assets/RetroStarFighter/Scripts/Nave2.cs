@@ -585,6 +585,7 @@ public class Nave2 : MonoBehaviour
         GameObject.Find("Jugador").GetComponent<Jugador>().enabled = true;
         camA.SetActive(false);
         camB.SetActive(true);
+        GameObject.Find("Camara B").GetComponent<Character>().redo();
         GameObject.Find("Jugador").GetComponent<Jugador>().restart();
         piezasVid[vid].GetComponent<Pieza>().Activame2();
         piezasAla[ala].GetComponent<Pieza>().Activame2();
@@ -604,7 +605,6 @@ public class Nave2 : MonoBehaviour
         GameObject.Find("Jugador").GetComponent<Jugador>().dinero = 500;
         GameObject.Find("Jugador").GetComponent<Jugador>().nivel = 0;
         GameObject.Find("Jugador").GetComponent<Jugador>().expMax = 100;
-        GameObject.Find("Camara B").GetComponent<Character>().redo();
         GameObject.Find("Jugador").GetComponent<Jugador>().puntos = 5;
         if (manager.restart)
         {
@@ -621,6 +621,7 @@ public class Nave2 : MonoBehaviour
         GameObject.Find("Jugador").GetComponent<Jugador>().vida = GameObject.Find("Jugador").GetComponent<Jugador>().vidaMax;
         manager.UI.SetActive(true);
         manager.pausa.SetActive(true);
+        GameObject.Find("Camara B").GetComponent<Bases>().enBase = false;
     }
 
 }

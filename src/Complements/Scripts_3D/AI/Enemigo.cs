@@ -132,7 +132,7 @@ public class Enemigo : MonoBehaviour {
 				jugador.GetComponent<Jugador> ().subeNivel ();
 				jugador.GetComponent<Jugador> ().exp += -exp;
 			}
-			if (coso.accionN == 0) {
+			if (coso.accionNF == 0) {
 				coso.avance++;
 			}
 			manager.eneAct--;
