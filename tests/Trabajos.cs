@@ -217,11 +217,11 @@ public class Trabajos
         Assert.Equal("0/0", Get<Info>("Camara B").quantity.text);
         Do(I + "nextMat", I + "cantMore", I + "cantMore", I + "cantMore", I + "lastMat", I + "burnMe", I + "quemame");
         Assert.Equal(0, inv.cantidad[0]);
-        Do(I + "lastMat", I + "cantMore", I + "cantMore");
+        Do(I + "lastMat", I + "cantMore", I + "cantMore", I + "cantMore");
         Assert.Equal("Antimateria", Get<Info>("Camara B").objeto.text);
-        Assert.Equal("2/4", Get<Info>("Camara B").quantity.text);
-        Do(I + "burnMe", I + "quemame");
-        Assert.Equal(2, inv.cantidad[11]);
+        Assert.Equal("3/4", Get<Info>("Camara B").quantity.text);
+        Do(I + "burnMe", I + "quemame", I + "burnMe", I + "quemame");
+        Assert.Equal(1, inv.cantidad[11]);
         Assert.False(Get<Info>("Camara B").burn.activeSelf);
     }
 

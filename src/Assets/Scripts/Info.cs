@@ -116,6 +116,7 @@ public class Info : MonoBehaviour
     {
         inventory.cantidad[current] -= cantidad;
         inventory.tots -= cantidad;
+        cantidad = 0;
         burn.SetActive(false);
         burnAbierto = false;
     }
