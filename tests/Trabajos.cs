@@ -468,7 +468,8 @@ public class Trabajos
         Assert.Contains(fuente.lastPlayed, new[] { "fondo1", "fondo2" });
         Do("wait 0.5", "press Escape", "click Player manager gobacko", "wait 1.1");
         fuente.lastPlayed = null;
-        while (fuente.lastPlayed == null) Do("wait 0.02");
+        for (int i = 0; i < 50 && fuente.lastPlayed == null; i++) Do("wait 0.02");
+        Assert.Contains(fuente.lastPlayed, new[] { "menu1", "menu2" });
         fuente.lastPlayed = null;
         Do("wait 0.96");
         Assert.Null(fuente.lastPlayed);
