@@ -60,7 +60,8 @@ public static class Program
         {
             Console.WriteLine(e.InnerException.GetType().Name + ": " + e.InnerException.Message + " (" + line + ")");
         }
-        catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException || e is InvalidOperationException)
+        catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException || e is InvalidOperationException
+            || e is NullReferenceException || e is AmbiguousMatchException)
         {
             Console.WriteLine("? " + line + "  (" + e.Message + ")");
         }

@@ -90,6 +90,11 @@ public class Reglas
         Assert.Equal(LasBases.precio[0] + " Cr", LasBases.precios[0].text);
         Do("press E");
         Assert.Equal((compra, venta), (main.precioC[0], main.precioV[0]));
+        Do("press E");
+        Lleva(new Vector3(0, 0, 0));
+        Lleva(new Vector3(0, 0, 25));
+        Do("press E");
+        Assert.Equal((compra + 15, venta + 12), (LasBases.precio[0], LasBases.precioV[0]));
     }
 
     [Fact]
@@ -264,12 +269,23 @@ public class Reglas
         Jugando();
         GameObject prefab = Get<baseEnemiga>("Base enemiga").enemigo;
         int sector = ElManager.sectorActual;
-        foreach (var (dificultad, desde, hasta) in new[] { (1, 5, 10), (6, 7, 12), (8, 10, 15) })
+        Lleva(new Vector3(300, 0, 325));
+        foreach (var (dificultad, desde, hasta, golpeDesde, golpeHasta) in new[] { (1, 5, 10, 15f, 11f), (6, 7, 12, 12f, 10f), (8, 10, 15, 10f, 7f) })
         {
             ElManager.dificultades[sector] = dificultad;
             Enemigo e = Object.Instantiate(prefab, new Vector3(300, 0, 300), Quaternion.identity).GetComponent<Enemigo>();
             Do("wait 0.04");
             Assert.InRange(e.vidaMax, ElJugador.dano * desde, ElJugador.dano * hasta);
+            var golpes = new System.Collections.Generic.HashSet<Bala>();
+            for (int f = 0; f < 1000 && golpes.Count < 3; f++)
+            {
+                Engine.Frame();
+                golpes.UnionWith(Engine.objects.Select(o => o.GetComponent<Bala>()).Where(b => b != null && !b.player));
+            }
+            Assert.Single(golpes.Select(b => b.dano).Distinct());
+            Assert.InRange(golpes.First().dano, (int)(ElJugador.vidaMax / golpeDesde), (int)(ElJugador.vidaMax / golpeHasta));
+            Object.Destroy(e.gameObject);
+            ElJugador.vida = ElJugador.vidaMax;
         }
     }
 

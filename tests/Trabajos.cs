@@ -24,7 +24,7 @@ public class Trabajos
         Scenes.Start();
         Do("wait 3.2", "press Escape");
         Assert.Equal(1f, Time.timeScale);
-        Do("click Menu mainMenu Opciones");
+        Do("click Menu mainMenu Opcion", "set Menu true", "click Menu mainMenu Opciones");
         Assert.Equal("optIn", Get<Animation>("mainMenu.opt").lastPlayed);
         Do("click Menu mainMenu Creds");
         Assert.Equal("optOut", Get<Animation>("mainMenu.opt").lastPlayed);
@@ -164,13 +164,15 @@ public class Trabajos
     public void Job08_Death_screen_and_repair_paying_all_money()
     {
         Jugando();
+        ElJugador.dinero = 499;
         ElJugador.vida = 0;
         Do("wait 0.04");
         Assert.True(ElJugador.ded.activeSelf);
+        Assert.False(ElJugador.lvlTog.interactable);
         Assert.False(ElJugador.canMove);
         Assert.Equal("muerte", ElJugador.death.GetComponent<Animation>().lastPlayed);
         Assert.Equal("500 Cr", ElJugador.precioLvl.text);
-        Assert.Equal("500 Cr [3]", ElJugador.precioAll.text);
+        Assert.Equal("499 Cr [3]", ElJugador.precioAll.text);
         Assert.Contains("Muertes: 1", ElJugador.retire.text);
         Do("click Jugador Jugador allMoney true");
         Assert.True(ElJugador.doMePls.interactable);
@@ -180,6 +182,10 @@ public class Trabajos
         Assert.Equal(ElJugador.vidaMax, ElJugador.vida);
         Assert.False(ElJugador.ded.activeSelf);
         Assert.Equal(1f, ElManager.cantFixes);
+        ElJugador.dinero = 500;
+        ElJugador.vida = 0;
+        Do("wait 0.04");
+        Assert.True(ElJugador.lvlTog.interactable);
     }
 
     [Fact]

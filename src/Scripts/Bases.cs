@@ -152,6 +152,7 @@ public class Bases : MonoBehaviour {
 			onQuest = false;
 			if (accionNF != 0) {
 				inventory.cantidad [objetoNF] = inventory.cantidad [objetoNF] - cantidadAccionF;
+				inventory.tots = inventory.tots - cantidadAccionF;
 			}
 			inventory.cantidad [rewardNF] = inventory.cantidad [rewardNF] + cantidadRewardF;
 			inventory.tots = inventory.tots + cantidadRewardF;

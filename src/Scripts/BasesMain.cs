@@ -68,9 +68,9 @@ public class BasesMain : MonoBehaviour {
 	public void UpgA()
 	{
 		A [0] = Random.Range (5, 20);
-		A [1] = Random.Range (0,script.prices.Length-1);
+		A [1] = Random.Range (0,script.prices.Length);
 		A [2] = Random.Range (1, 3);
-		A [3] = Random.Range (0, script.upg.Length-1);
+		A [3] = Random.Range (0, script.upg.Length);
 		for (int i = 0; i < A.Length; i++) 
 		{
 			script.upgA [i] = A [i];
@@ -79,9 +79,9 @@ public class BasesMain : MonoBehaviour {
 	public void UpgB()
 	{
 		B[0] = Random.Range (5, 20);
-		B[1] = Random.Range (0,script.prices.Length-1);
+		B[1] = Random.Range (0,script.prices.Length);
 		B [2] = Random.Range (1, 3);
-		B [3] = Random.Range (0, script.upg.Length-1);
+		B [3] = Random.Range (0, script.upg.Length);
 		for (int i = 0; i < B.Length; i++) 
 		{
 			script.upgB [i] = B [i];
@@ -90,9 +90,9 @@ public class BasesMain : MonoBehaviour {
 	public void UpgC()
 	{
 		C[0] = Random.Range (5, 20);
-		C[1] = Random.Range (0,script.prices.Length-1);
+		C[1] = Random.Range (0,script.prices.Length);
 		C [2] = Random.Range (1, 3);
-		C [3] = Random.Range (0, script.upg.Length-1);
+		C [3] = Random.Range (0, script.upg.Length);
 		for (int i = 0; i < C.Length; i++) 
 		{
 			script.upgC [i] = C [i];
@@ -151,6 +151,12 @@ public class BasesMain : MonoBehaviour {
 		if (otro.CompareTag ("Jugador")) 
 		{
 			script.abierto = false;
+			if (abierto == true) {
+				for (int i = 0; i < precioC.Length; i++) {
+					precioV [i] = precioV [i] - (int)player.venta- (int)player.bonus;
+					precioC [i] = precioC [i] - (int)player.compra- (int)player.bonus;
+				}
+			}
 			abierto = false;
 			script.enBase = false;
 			enBase = false;

@@ -178,7 +178,7 @@ public class baseSol : MonoBehaviour {
 		mensaje.SetActive (true);
 		mensajeText.text = "Te han encontrado robando y han destruido tu nave mientras intentabas escapar. Tu nivel de carisma ha bajado.";
 		play.vida = 0;
-		solarium = solarium + play.solarium;
+		manager.solarium [manager.sectorActual] = manager.solarium [manager.sectorActual] + play.solarium;
 		play.solarium = 0;
 		play.carisma--;
 	}

@@ -45,6 +45,7 @@ namespace UnityEngine.UI
     public class Dropdown : MonoBehaviour
     {
         public List<string> options = new List<string>();
+        public int value;
 
         public void ClearOptions() { options = new List<string>(); }
         public void AddOptions(List<string> options) { this.options.AddRange(options); }

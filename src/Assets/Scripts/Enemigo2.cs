@@ -34,7 +34,7 @@ public class Enemigo2 : MonoBehaviour
 
     //Deteccion sol
     private Transform sun;
-    bool can;
+    bool can = true;
     float sol;
 
 

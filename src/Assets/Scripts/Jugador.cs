@@ -470,6 +470,10 @@ public class Jugador : MonoBehaviour
             {
                 lvlTog.interactable = false;
             }
+            else
+            {
+                lvlTog.interactable = true;
+            }
             if (dinero < 100)
             {
                 precioAll.text = "100 Cr [" + left + "]";

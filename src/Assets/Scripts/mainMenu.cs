@@ -47,6 +47,7 @@ public class mainMenu : MonoBehaviour
             }
         }
         res.AddOptions(opciones);
+        res.value = act;
     }
 
     void Update()

@@ -71,6 +71,7 @@ public class pasuMenu : MonoBehaviour {
             }
         }
         res.AddOptions(disOpt);
+        res.value = act;
 
         if (manager.starnest) { star.isOn = true; }
         else { star.isOn = false; }

@@ -239,7 +239,6 @@ public class Enemigo : MonoBehaviour {
 	IEnumerator disparo(){
 		GetComponent<AudioSource>().pitch = Random.Range(0.5f,1);
 		GetComponent<AudioSource>().PlayOneShot(disparos[random]);
-		dano = jugador.GetComponent<Jugador> ().vidaMax / Random.Range (8, 15);
 		bala = Instantiate (bullet, canon.position, canon.rotation) as GameObject;
 		bala.GetComponent<Bala>().dano = (int)dano;
 		bala.transform.LookAt (player);
