@@ -130,7 +130,7 @@ public class BasesMain : MonoBehaviour {
 				script.accionN = accion;
 				script.objetoN = objeto;
 				script.rewardN = reward;
-				script.precioFix = (int)(((float)player.dinero*((float)player.vidaMax - (float)player.vida)) / (float)player.vidaMax);
+				script.precioFix = (int)(player.dinero*(player.vidaMax - player.vida) / player.vidaMax);
 				bas.SetActive (true);
 				abierto = true;
 			}

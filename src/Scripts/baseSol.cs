@@ -59,10 +59,10 @@ public class baseSol : MonoBehaviour {
 			solarium = manager.solarium [manager.sectorActual];
 			solariumTop = manager.solariumTop [manager.sectorActual];
 			sector = manager.sectorActual;
-			porc = (float)solarium / (float)solariumTop *100;
+			porc = solarium / solariumTop *100;
 			Debug.Log ("Solarium: " + solarium);
 			Debug.Log ("Top: " + solariumTop);
-			Debug.Log ("Div: " + (float)solarium / (float)solariumTop *100);
+			Debug.Log ("Div: " + solarium / solariumTop *100);
 			Debug.Log ("Var: " + porc);
 
 			if (porc <= 25) 

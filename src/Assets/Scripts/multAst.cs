@@ -13,8 +13,7 @@ public class multAst : MonoBehaviour
     {
         for (int i = 0; i < pos.Length; i++)
         {
-            GameObject temp = Instantiate(asteroides[Random.Range(0, asteroides.Length)], pos[i].position, pos[i].rotation) as GameObject;
-            asts[i] = temp.GetComponent<Asteroide>();
+            asts[i] = Instantiate(asteroides[Random.Range(0, asteroides.Length)], pos[i].position, pos[i].rotation).GetComponent<Asteroide>();
         }
 
         for (int i = 0; i < asts.Length; i++)

@@ -121,7 +121,7 @@ public class Enemigo : MonoBehaviour {
 			int numero = Random.Range(1,3);
 			for (int temp = 0; temp < numero; temp ++){
 				int elegido = Random.Range(0, loot.Length);
-				clone = Instantiate(loot[elegido], transform.position, transform.rotation) as GameObject;
+				clone = Instantiate(loot[elegido], transform.position, transform.rotation);
 				clone.GetComponent<Rigidbody>().AddForce(clone.transform.forward * Random.Range(5,10));
 			}
 			GameObject.Find ("Player").GetComponent<manager> ().expGet += exp;
@@ -239,7 +239,7 @@ public class Enemigo : MonoBehaviour {
 	IEnumerator disparo(){
 		GetComponent<AudioSource>().pitch = Random.Range(0.5f,1);
 		GetComponent<AudioSource>().PlayOneShot(disparos[random]);
-		bala = Instantiate (bullet, canon.position, canon.rotation) as GameObject;
+		bala = Instantiate (bullet, canon.position, canon.rotation);
 		bala.GetComponent<Bala>().dano = (int)dano;
 		bala.transform.LookAt (player);
 		bala.GetComponent<Rigidbody>().AddForce(bala.transform.forward * Random.Range(dispMin, dispMax));

@@ -20,29 +20,29 @@ public class randomGenV2 : MonoBehaviour
 		this.manager = GameObject.Find("Player").GetComponent<manager>();
 		for (int a = 0; a < this.sectA.Length; a++)
 		{
-			if ((int)this.manager.riqueza[this.manager.sectorActual] < 5)
+			if (this.manager.riqueza[this.manager.sectorActual] < 5)
 			{
 				int num = Random.Range(0, 100);
-				if ((float)num < 50f)
+				if (num < 50)
 				{
 					this.random = 0;
 				}
-				if ((float)num >= 50f && (float)num < 70f)
+				if (num >= 50 && num < 70)
 				{
 					this.random = Random.Range(1, 3);
 				}
-				if ((float)num >= 70f && (float)num < 90f)
+				if (num >= 70 && num < 90)
 				{
 					this.random = Random.Range(2, 4);
 				}
-				if ((float)num >= 90f)
+				if (num >= 90)
 				{
 					this.random = Random.Range(4, 5);
 				}
 				this.mat = Random.Range(0, 7);
 				if (this.cants[this.mat] <= this.topesB[this.mat])
 				{
-					GameObject gameObject = (GameObject)Object.Instantiate(this.objetos[this.random], this.sectA[a].GetComponent<Transform>().position, this.sectA[a].GetComponent<Transform>().rotation);
+					GameObject gameObject = Object.Instantiate(this.objetos[this.random], this.sectA[a].GetComponent<Transform>().position, this.sectA[a].GetComponent<Transform>().rotation);
 					if (this.random != 0)
 					{
 						gameObject.GetComponent<multAst>().mat = this.mat;
@@ -57,7 +57,7 @@ public class randomGenV2 : MonoBehaviour
 				this.mat = Random.Range(0, 7);
 				if (this.cants[this.mat] <= this.topesM[this.mat])
 				{
-					GameObject gameObject2 = (GameObject)Object.Instantiate(this.objetos[this.random], this.sectA[a].GetComponent<Transform>().position, this.sectA[a].GetComponent<Transform>().rotation);
+					GameObject gameObject2 = Object.Instantiate(this.objetos[this.random], this.sectA[a].GetComponent<Transform>().position, this.sectA[a].GetComponent<Transform>().rotation);
 					if (this.random != 0)
 					{
 						gameObject2.GetComponent<multAst>().mat = this.mat;
@@ -72,7 +72,7 @@ public class randomGenV2 : MonoBehaviour
 				this.mat = Random.Range(0, 7);
 				if (this.cants[this.mat] <= this.topesA[this.mat])
 				{
-					GameObject gameObject3 = (GameObject)Object.Instantiate(this.objetos[this.random], this.sectA[a].GetComponent<Transform>().position, this.sectA[a].GetComponent<Transform>().rotation);
+					GameObject gameObject3 = Object.Instantiate(this.objetos[this.random], this.sectA[a].GetComponent<Transform>().position, this.sectA[a].GetComponent<Transform>().rotation);
 					if (this.random != 0)
 					{
 						gameObject3.GetComponent<multAst>().mat = this.mat;
@@ -87,7 +87,7 @@ public class randomGenV2 : MonoBehaviour
 				this.mat = Random.Range(0, 7);
 				if (this.cants[this.mat] <= this.topesA[this.mat])
 				{
-					GameObject gameObject4 = (GameObject)Object.Instantiate(this.objetos[this.random], this.sectA[a].GetComponent<Transform>().position, this.sectA[a].GetComponent<Transform>().rotation);
+					GameObject gameObject4 = Object.Instantiate(this.objetos[this.random], this.sectA[a].GetComponent<Transform>().position, this.sectA[a].GetComponent<Transform>().rotation);
 					if (this.random != 0)
 					{
 						gameObject4.GetComponent<multAst>().mat = this.mat;
@@ -103,29 +103,29 @@ public class randomGenV2 : MonoBehaviour
 		}
 		for (int j = 0; j < this.sectB.Length; j++)
 		{
-			if ((int)this.manager.riqueza[this.manager.sectorActual] < 5)
+			if (this.manager.riqueza[this.manager.sectorActual] < 5)
 			{
 				int num2 = Random.Range(0, 100);
-				if ((float)num2 < 50f)
+				if (num2 < 50)
 				{
 					this.random = 0;
 				}
-				if ((float)num2 >= 50f && (float)num2 < 70f)
+				if (num2 >= 50 && num2 < 70)
 				{
 					this.random = Random.Range(1, 3);
 				}
-				if ((float)num2 >= 70f && (float)num2 < 90f)
+				if (num2 >= 70 && num2 < 90)
 				{
 					this.random = Random.Range(2, 4);
 				}
-				if ((float)num2 >= 90f)
+				if (num2 >= 90)
 				{
 					this.random = Random.Range(4, 5);
 				}
 				this.mat = Random.Range(0, 7);
 				if (this.cants[this.mat] <= this.topesB[this.mat])
 				{
-					GameObject gameObject5 = (GameObject)Object.Instantiate(this.objetos[this.random], this.sectB[j].GetComponent<Transform>().position, this.sectB[j].GetComponent<Transform>().rotation);
+					GameObject gameObject5 = Object.Instantiate(this.objetos[this.random], this.sectB[j].GetComponent<Transform>().position, this.sectB[j].GetComponent<Transform>().rotation);
 					if (this.random != 0)
 					{
 						gameObject5.GetComponent<multAst>().mat = this.mat;
@@ -140,7 +140,7 @@ public class randomGenV2 : MonoBehaviour
 				this.mat = Random.Range(0, 7);
 				if (this.cants[this.mat] <= this.topesM[this.mat])
 				{
-					GameObject gameObject6 = (GameObject)Object.Instantiate(this.objetos[this.random], this.sectB[j].GetComponent<Transform>().position, this.sectB[j].GetComponent<Transform>().rotation);
+					GameObject gameObject6 = Object.Instantiate(this.objetos[this.random], this.sectB[j].GetComponent<Transform>().position, this.sectB[j].GetComponent<Transform>().rotation);
 					if (this.random != 0)
 					{
 						gameObject6.GetComponent<multAst>().mat = this.mat;
@@ -155,7 +155,7 @@ public class randomGenV2 : MonoBehaviour
 				this.mat = Random.Range(0, 7);
 				if (this.cants[this.mat] <= this.topesA[this.mat])
 				{
-					GameObject gameObject7 = (GameObject)Object.Instantiate(this.objetos[this.random], this.sectB[j].GetComponent<Transform>().position, this.sectB[j].GetComponent<Transform>().rotation);
+					GameObject gameObject7 = Object.Instantiate(this.objetos[this.random], this.sectB[j].GetComponent<Transform>().position, this.sectB[j].GetComponent<Transform>().rotation);
 					if (this.random != 0)
 					{
 						gameObject7.GetComponent<multAst>().mat = this.mat;
@@ -170,7 +170,7 @@ public class randomGenV2 : MonoBehaviour
 				this.mat = Random.Range(0, 7);
 				if (this.cants[this.mat] <= this.topesA[this.mat])
 				{
-					GameObject gameObject8 = (GameObject)Object.Instantiate(this.objetos[this.random], this.sectB[j].GetComponent<Transform>().position, this.sectB[j].GetComponent<Transform>().rotation);
+					GameObject gameObject8 = Object.Instantiate(this.objetos[this.random], this.sectB[j].GetComponent<Transform>().position, this.sectB[j].GetComponent<Transform>().rotation);
 					if (this.random != 0)
 					{
 						gameObject8.GetComponent<multAst>().mat = this.mat;
@@ -186,29 +186,29 @@ public class randomGenV2 : MonoBehaviour
 		}
 		for (int l = 0; l < this.sectC.Length; l++)
 		{
-			if ((int)this.manager.riqueza[this.manager.sectorActual] < 5)
+			if (this.manager.riqueza[this.manager.sectorActual] < 5)
 			{
 				int num3 = Random.Range(0, 100);
-				if ((float)num3 < 50f)
+				if (num3 < 50)
 				{
 					this.random = 0;
 				}
-				if ((float)num3 >= 50f && (float)num3 < 70f)
+				if (num3 >= 50 && num3 < 70)
 				{
 					this.random = Random.Range(1, 3);
 				}
-				if ((float)num3 >= 70f && (float)num3 < 90f)
+				if (num3 >= 70 && num3 < 90)
 				{
 					this.random = Random.Range(2, 4);
 				}
-				if ((float)num3 >= 90f)
+				if (num3 >= 90)
 				{
 					this.random = Random.Range(4, 5);
 				}
 				this.mat = Random.Range(0, 7);
 				if (this.cants[this.mat] <= this.topesB[this.mat])
 				{
-					GameObject gameObject9 = (GameObject)Object.Instantiate(this.objetos[this.random], this.sectC[l].GetComponent<Transform>().position, this.sectC[l].GetComponent<Transform>().rotation);
+					GameObject gameObject9 = Object.Instantiate(this.objetos[this.random], this.sectC[l].GetComponent<Transform>().position, this.sectC[l].GetComponent<Transform>().rotation);
 					if (this.random != 0)
 					{
 						gameObject9.GetComponent<multAst>().mat = this.mat;
@@ -223,7 +223,7 @@ public class randomGenV2 : MonoBehaviour
 				this.mat = Random.Range(0, 7);
 				if (this.cants[this.mat] <= this.topesM[this.mat])
 				{
-					GameObject gameObject10 = (GameObject)Object.Instantiate(this.objetos[this.random], this.sectC[l].GetComponent<Transform>().position, this.sectC[l].GetComponent<Transform>().rotation);
+					GameObject gameObject10 = Object.Instantiate(this.objetos[this.random], this.sectC[l].GetComponent<Transform>().position, this.sectC[l].GetComponent<Transform>().rotation);
 					if (this.random != 0)
 					{
 						gameObject10.GetComponent<multAst>().mat = this.mat;
@@ -238,7 +238,7 @@ public class randomGenV2 : MonoBehaviour
 				this.mat = Random.Range(0, 7);
 				if (this.cants[this.mat] <= this.topesA[this.mat])
 				{
-					GameObject gameObject11 = (GameObject)Object.Instantiate(this.objetos[this.random], this.sectC[l].GetComponent<Transform>().position, this.sectC[l].GetComponent<Transform>().rotation);
+					GameObject gameObject11 = Object.Instantiate(this.objetos[this.random], this.sectC[l].GetComponent<Transform>().position, this.sectC[l].GetComponent<Transform>().rotation);
 					if (this.random != 0)
 					{
 						gameObject11.GetComponent<multAst>().mat = this.mat;
@@ -253,7 +253,7 @@ public class randomGenV2 : MonoBehaviour
 				this.mat = Random.Range(0, 7);
 				if (this.cants[this.mat] <= this.topesA[this.mat])
 				{
-					GameObject gameObject12 = (GameObject)Object.Instantiate(this.objetos[this.random], this.sectC[l].GetComponent<Transform>().position, this.sectC[l].GetComponent<Transform>().rotation);
+					GameObject gameObject12 = Object.Instantiate(this.objetos[this.random], this.sectC[l].GetComponent<Transform>().position, this.sectC[l].GetComponent<Transform>().rotation);
 					if (this.random != 0)
 					{
 						gameObject12.GetComponent<multAst>().mat = this.mat;
@@ -269,29 +269,29 @@ public class randomGenV2 : MonoBehaviour
 		}
 		for (int n = 0; n < this.sectD.Length; n++)
 		{
-			if ((int)this.manager.riqueza[this.manager.sectorActual] < 5)
+			if (this.manager.riqueza[this.manager.sectorActual] < 5)
 			{
 				int num4 = Random.Range(0, 100);
-				if ((float)num4 < 50f)
+				if (num4 < 50)
 				{
 					this.random = 0;
 				}
-				if ((float)num4 >= 50f && (float)num4 < 70f)
+				if (num4 >= 50 && num4 < 70)
 				{
 					this.random = Random.Range(1, 3);
 				}
-				if ((float)num4 >= 70f && (float)num4 < 90f)
+				if (num4 >= 70 && num4 < 90)
 				{
 					this.random = Random.Range(2, 4);
 				}
-				if ((float)num4 >= 90f)
+				if (num4 >= 90)
 				{
 					this.random = Random.Range(4, 5);
 				}
 				this.mat = Random.Range(0, 7);
 				if (this.cants[this.mat] <= this.topesB[this.mat])
 				{
-					GameObject gameObject13 = (GameObject)Object.Instantiate(this.objetos[this.random], this.sectD[n].GetComponent<Transform>().position, this.sectD[n].GetComponent<Transform>().rotation);
+					GameObject gameObject13 = Object.Instantiate(this.objetos[this.random], this.sectD[n].GetComponent<Transform>().position, this.sectD[n].GetComponent<Transform>().rotation);
 					if (this.random != 0)
 					{
 						gameObject13.GetComponent<multAst>().mat = this.mat;
@@ -306,7 +306,7 @@ public class randomGenV2 : MonoBehaviour
 				this.mat = Random.Range(0, 7);
 				if (this.cants[this.mat] <= this.topesM[this.mat])
 				{
-					GameObject gameObject14 = (GameObject)Object.Instantiate(this.objetos[this.random], this.sectD[n].GetComponent<Transform>().position, this.sectD[n].GetComponent<Transform>().rotation);
+					GameObject gameObject14 = Object.Instantiate(this.objetos[this.random], this.sectD[n].GetComponent<Transform>().position, this.sectD[n].GetComponent<Transform>().rotation);
 					if (this.random != 0)
 					{
 						gameObject14.GetComponent<multAst>().mat = this.mat;
@@ -321,7 +321,7 @@ public class randomGenV2 : MonoBehaviour
 				this.mat = Random.Range(0, 7);
 				if (this.cants[this.mat] <= this.topesA[this.mat])
 				{
-					GameObject gameObject15 = (GameObject)Object.Instantiate(this.objetos[this.random], this.sectD[n].GetComponent<Transform>().position, this.sectD[n].GetComponent<Transform>().rotation);
+					GameObject gameObject15 = Object.Instantiate(this.objetos[this.random], this.sectD[n].GetComponent<Transform>().position, this.sectD[n].GetComponent<Transform>().rotation);
 					if (this.random != 0)
 					{
 						gameObject15.GetComponent<multAst>().mat = this.mat;
@@ -336,7 +336,7 @@ public class randomGenV2 : MonoBehaviour
 				this.mat = Random.Range(0, 7);
 				if (this.cants[this.mat] <= this.topesA[this.mat])
 				{
-					GameObject gameObject16 = (GameObject)Object.Instantiate(this.objetos[this.random], this.sectD[n].GetComponent<Transform>().position, this.sectD[n].GetComponent<Transform>().rotation);
+					GameObject gameObject16 = Object.Instantiate(this.objetos[this.random], this.sectD[n].GetComponent<Transform>().position, this.sectD[n].GetComponent<Transform>().rotation);
 					if (this.random != 0)
 					{
 						gameObject16.GetComponent<multAst>().mat = this.mat;
