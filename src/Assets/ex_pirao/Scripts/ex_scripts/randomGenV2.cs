@@ -22,30 +22,30 @@ public class randomGenV2 : MonoBehaviour
 		{
 			if (this.manager.riqueza[this.manager.sectorActual] < 5)
 			{
-				int num = Random.Range(0, 100);
-				if (num < 50)
+				int aleat = Random.Range(0, 100);
+				if (aleat < 50)
 				{
 					this.random = 0;
 				}
-				if (num >= 50 && num < 70)
+				if (aleat >= 50 && aleat < 70)
 				{
 					this.random = Random.Range(1, 3);
 				}
-				if (num >= 70 && num < 90)
+				if (aleat >= 70 && aleat < 90)
 				{
 					this.random = Random.Range(2, 4);
 				}
-				if (num >= 90)
+				if (aleat >= 90)
 				{
 					this.random = Random.Range(4, 5);
 				}
 				this.mat = Random.Range(0, 7);
 				if (this.cants[this.mat] <= this.topesB[this.mat])
 				{
-					GameObject gameObject = Object.Instantiate(this.objetos[this.random], this.sectA[a].GetComponent<Transform>().position, this.sectA[a].GetComponent<Transform>().rotation);
+					GameObject clone = Object.Instantiate(this.objetos[this.random], this.sectA[a].GetComponent<Transform>().position, this.sectA[a].GetComponent<Transform>().rotation);
 					if (this.random != 0)
 					{
-						gameObject.GetComponent<multAst>().mat = this.mat;
+						clone.GetComponent<multAst>().mat = this.mat;
 					}
 					this.cants[this.mat] += this.random;
 					this.tope[this.mat]++;
@@ -57,10 +57,10 @@ public class randomGenV2 : MonoBehaviour
 				this.mat = Random.Range(0, 7);
 				if (this.cants[this.mat] <= this.topesM[this.mat])
 				{
-					GameObject gameObject2 = Object.Instantiate(this.objetos[this.random], this.sectA[a].GetComponent<Transform>().position, this.sectA[a].GetComponent<Transform>().rotation);
+					GameObject clone = Object.Instantiate(this.objetos[this.random], this.sectA[a].GetComponent<Transform>().position, this.sectA[a].GetComponent<Transform>().rotation);
 					if (this.random != 0)
 					{
-						gameObject2.GetComponent<multAst>().mat = this.mat;
+						clone.GetComponent<multAst>().mat = this.mat;
 					}
 					this.cants[this.mat] += this.random;
 					this.tope[this.mat]++;
@@ -72,10 +72,10 @@ public class randomGenV2 : MonoBehaviour
 				this.mat = Random.Range(0, 7);
 				if (this.cants[this.mat] <= this.topesA[this.mat])
 				{
-					GameObject gameObject3 = Object.Instantiate(this.objetos[this.random], this.sectA[a].GetComponent<Transform>().position, this.sectA[a].GetComponent<Transform>().rotation);
+					GameObject clone = Object.Instantiate(this.objetos[this.random], this.sectA[a].GetComponent<Transform>().position, this.sectA[a].GetComponent<Transform>().rotation);
 					if (this.random != 0)
 					{
-						gameObject3.GetComponent<multAst>().mat = this.mat;
+						clone.GetComponent<multAst>().mat = this.mat;
 					}
 					this.cants[this.mat] += this.random;
 					this.tope[this.mat]++;
@@ -87,10 +87,10 @@ public class randomGenV2 : MonoBehaviour
 				this.mat = Random.Range(0, 7);
 				if (this.cants[this.mat] <= this.topesA[this.mat])
 				{
-					GameObject gameObject4 = Object.Instantiate(this.objetos[this.random], this.sectA[a].GetComponent<Transform>().position, this.sectA[a].GetComponent<Transform>().rotation);
+					GameObject clone = Object.Instantiate(this.objetos[this.random], this.sectA[a].GetComponent<Transform>().position, this.sectA[a].GetComponent<Transform>().rotation);
 					if (this.random != 0)
 					{
-						gameObject4.GetComponent<multAst>().mat = this.mat;
+						clone.GetComponent<multAst>().mat = this.mat;
 					}
 					this.cants[this.mat] += this.random;
 					this.tope[this.mat]++;
@@ -105,30 +105,30 @@ public class randomGenV2 : MonoBehaviour
 		{
 			if (this.manager.riqueza[this.manager.sectorActual] < 5)
 			{
-				int num2 = Random.Range(0, 100);
-				if (num2 < 50)
+				int aleat = Random.Range(0, 100);
+				if (aleat < 50)
 				{
 					this.random = 0;
 				}
-				if (num2 >= 50 && num2 < 70)
+				if (aleat >= 50 && aleat < 70)
 				{
 					this.random = Random.Range(1, 3);
 				}
-				if (num2 >= 70 && num2 < 90)
+				if (aleat >= 70 && aleat < 90)
 				{
 					this.random = Random.Range(2, 4);
 				}
-				if (num2 >= 90)
+				if (aleat >= 90)
 				{
 					this.random = Random.Range(4, 5);
 				}
 				this.mat = Random.Range(0, 7);
 				if (this.cants[this.mat] <= this.topesB[this.mat])
 				{
-					GameObject gameObject5 = Object.Instantiate(this.objetos[this.random], this.sectB[j].GetComponent<Transform>().position, this.sectB[j].GetComponent<Transform>().rotation);
+					GameObject clone = Object.Instantiate(this.objetos[this.random], this.sectB[j].GetComponent<Transform>().position, this.sectB[j].GetComponent<Transform>().rotation);
 					if (this.random != 0)
 					{
-						gameObject5.GetComponent<multAst>().mat = this.mat;
+						clone.GetComponent<multAst>().mat = this.mat;
 					}
 					this.cants[this.mat] += this.random;
 					this.tope[this.mat]++;
@@ -140,10 +140,10 @@ public class randomGenV2 : MonoBehaviour
 				this.mat = Random.Range(0, 7);
 				if (this.cants[this.mat] <= this.topesM[this.mat])
 				{
-					GameObject gameObject6 = Object.Instantiate(this.objetos[this.random], this.sectB[j].GetComponent<Transform>().position, this.sectB[j].GetComponent<Transform>().rotation);
+					GameObject clone = Object.Instantiate(this.objetos[this.random], this.sectB[j].GetComponent<Transform>().position, this.sectB[j].GetComponent<Transform>().rotation);
 					if (this.random != 0)
 					{
-						gameObject6.GetComponent<multAst>().mat = this.mat;
+						clone.GetComponent<multAst>().mat = this.mat;
 					}
 					this.cants[this.mat] += this.random;
 					this.tope[this.mat]++;
@@ -155,10 +155,10 @@ public class randomGenV2 : MonoBehaviour
 				this.mat = Random.Range(0, 7);
 				if (this.cants[this.mat] <= this.topesA[this.mat])
 				{
-					GameObject gameObject7 = Object.Instantiate(this.objetos[this.random], this.sectB[j].GetComponent<Transform>().position, this.sectB[j].GetComponent<Transform>().rotation);
+					GameObject clone = Object.Instantiate(this.objetos[this.random], this.sectB[j].GetComponent<Transform>().position, this.sectB[j].GetComponent<Transform>().rotation);
 					if (this.random != 0)
 					{
-						gameObject7.GetComponent<multAst>().mat = this.mat;
+						clone.GetComponent<multAst>().mat = this.mat;
 					}
 					this.cants[this.mat] += this.random;
 					this.tope[this.mat]++;
@@ -170,10 +170,10 @@ public class randomGenV2 : MonoBehaviour
 				this.mat = Random.Range(0, 7);
 				if (this.cants[this.mat] <= this.topesA[this.mat])
 				{
-					GameObject gameObject8 = Object.Instantiate(this.objetos[this.random], this.sectB[j].GetComponent<Transform>().position, this.sectB[j].GetComponent<Transform>().rotation);
+					GameObject clone = Object.Instantiate(this.objetos[this.random], this.sectB[j].GetComponent<Transform>().position, this.sectB[j].GetComponent<Transform>().rotation);
 					if (this.random != 0)
 					{
-						gameObject8.GetComponent<multAst>().mat = this.mat;
+						clone.GetComponent<multAst>().mat = this.mat;
 					}
 					this.cants[this.mat] += this.random;
 					this.tope[this.mat]++;
@@ -188,30 +188,30 @@ public class randomGenV2 : MonoBehaviour
 		{
 			if (this.manager.riqueza[this.manager.sectorActual] < 5)
 			{
-				int num3 = Random.Range(0, 100);
-				if (num3 < 50)
+				int aleat = Random.Range(0, 100);
+				if (aleat < 50)
 				{
 					this.random = 0;
 				}
-				if (num3 >= 50 && num3 < 70)
+				if (aleat >= 50 && aleat < 70)
 				{
 					this.random = Random.Range(1, 3);
 				}
-				if (num3 >= 70 && num3 < 90)
+				if (aleat >= 70 && aleat < 90)
 				{
 					this.random = Random.Range(2, 4);
 				}
-				if (num3 >= 90)
+				if (aleat >= 90)
 				{
 					this.random = Random.Range(4, 5);
 				}
 				this.mat = Random.Range(0, 7);
 				if (this.cants[this.mat] <= this.topesB[this.mat])
 				{
-					GameObject gameObject9 = Object.Instantiate(this.objetos[this.random], this.sectC[l].GetComponent<Transform>().position, this.sectC[l].GetComponent<Transform>().rotation);
+					GameObject clone = Object.Instantiate(this.objetos[this.random], this.sectC[l].GetComponent<Transform>().position, this.sectC[l].GetComponent<Transform>().rotation);
 					if (this.random != 0)
 					{
-						gameObject9.GetComponent<multAst>().mat = this.mat;
+						clone.GetComponent<multAst>().mat = this.mat;
 					}
 					this.cants[this.mat] += this.random;
 					this.tope[this.mat]++;
@@ -223,10 +223,10 @@ public class randomGenV2 : MonoBehaviour
 				this.mat = Random.Range(0, 7);
 				if (this.cants[this.mat] <= this.topesM[this.mat])
 				{
-					GameObject gameObject10 = Object.Instantiate(this.objetos[this.random], this.sectC[l].GetComponent<Transform>().position, this.sectC[l].GetComponent<Transform>().rotation);
+					GameObject clone = Object.Instantiate(this.objetos[this.random], this.sectC[l].GetComponent<Transform>().position, this.sectC[l].GetComponent<Transform>().rotation);
 					if (this.random != 0)
 					{
-						gameObject10.GetComponent<multAst>().mat = this.mat;
+						clone.GetComponent<multAst>().mat = this.mat;
 					}
 					this.cants[this.mat] += this.random;
 					this.tope[this.mat]++;
@@ -238,10 +238,10 @@ public class randomGenV2 : MonoBehaviour
 				this.mat = Random.Range(0, 7);
 				if (this.cants[this.mat] <= this.topesA[this.mat])
 				{
-					GameObject gameObject11 = Object.Instantiate(this.objetos[this.random], this.sectC[l].GetComponent<Transform>().position, this.sectC[l].GetComponent<Transform>().rotation);
+					GameObject clone = Object.Instantiate(this.objetos[this.random], this.sectC[l].GetComponent<Transform>().position, this.sectC[l].GetComponent<Transform>().rotation);
 					if (this.random != 0)
 					{
-						gameObject11.GetComponent<multAst>().mat = this.mat;
+						clone.GetComponent<multAst>().mat = this.mat;
 					}
 					this.cants[this.mat] += this.random;
 					this.tope[this.mat]++;
@@ -253,10 +253,10 @@ public class randomGenV2 : MonoBehaviour
 				this.mat = Random.Range(0, 7);
 				if (this.cants[this.mat] <= this.topesA[this.mat])
 				{
-					GameObject gameObject12 = Object.Instantiate(this.objetos[this.random], this.sectC[l].GetComponent<Transform>().position, this.sectC[l].GetComponent<Transform>().rotation);
+					GameObject clone = Object.Instantiate(this.objetos[this.random], this.sectC[l].GetComponent<Transform>().position, this.sectC[l].GetComponent<Transform>().rotation);
 					if (this.random != 0)
 					{
-						gameObject12.GetComponent<multAst>().mat = this.mat;
+						clone.GetComponent<multAst>().mat = this.mat;
 					}
 					this.cants[this.mat] += this.random;
 					this.tope[this.mat]++;
@@ -271,30 +271,30 @@ public class randomGenV2 : MonoBehaviour
 		{
 			if (this.manager.riqueza[this.manager.sectorActual] < 5)
 			{
-				int num4 = Random.Range(0, 100);
-				if (num4 < 50)
+				int aleat = Random.Range(0, 100);
+				if (aleat < 50)
 				{
 					this.random = 0;
 				}
-				if (num4 >= 50 && num4 < 70)
+				if (aleat >= 50 && aleat < 70)
 				{
 					this.random = Random.Range(1, 3);
 				}
-				if (num4 >= 70 && num4 < 90)
+				if (aleat >= 70 && aleat < 90)
 				{
 					this.random = Random.Range(2, 4);
 				}
-				if (num4 >= 90)
+				if (aleat >= 90)
 				{
 					this.random = Random.Range(4, 5);
 				}
 				this.mat = Random.Range(0, 7);
 				if (this.cants[this.mat] <= this.topesB[this.mat])
 				{
-					GameObject gameObject13 = Object.Instantiate(this.objetos[this.random], this.sectD[n].GetComponent<Transform>().position, this.sectD[n].GetComponent<Transform>().rotation);
+					GameObject clone = Object.Instantiate(this.objetos[this.random], this.sectD[n].GetComponent<Transform>().position, this.sectD[n].GetComponent<Transform>().rotation);
 					if (this.random != 0)
 					{
-						gameObject13.GetComponent<multAst>().mat = this.mat;
+						clone.GetComponent<multAst>().mat = this.mat;
 					}
 					this.cants[this.mat] += this.random;
 					this.tope[this.mat]++;
@@ -306,10 +306,10 @@ public class randomGenV2 : MonoBehaviour
 				this.mat = Random.Range(0, 7);
 				if (this.cants[this.mat] <= this.topesM[this.mat])
 				{
-					GameObject gameObject14 = Object.Instantiate(this.objetos[this.random], this.sectD[n].GetComponent<Transform>().position, this.sectD[n].GetComponent<Transform>().rotation);
+					GameObject clone = Object.Instantiate(this.objetos[this.random], this.sectD[n].GetComponent<Transform>().position, this.sectD[n].GetComponent<Transform>().rotation);
 					if (this.random != 0)
 					{
-						gameObject14.GetComponent<multAst>().mat = this.mat;
+						clone.GetComponent<multAst>().mat = this.mat;
 					}
 					this.cants[this.mat] += this.random;
 					this.tope[this.mat]++;
@@ -321,10 +321,10 @@ public class randomGenV2 : MonoBehaviour
 				this.mat = Random.Range(0, 7);
 				if (this.cants[this.mat] <= this.topesA[this.mat])
 				{
-					GameObject gameObject15 = Object.Instantiate(this.objetos[this.random], this.sectD[n].GetComponent<Transform>().position, this.sectD[n].GetComponent<Transform>().rotation);
+					GameObject clone = Object.Instantiate(this.objetos[this.random], this.sectD[n].GetComponent<Transform>().position, this.sectD[n].GetComponent<Transform>().rotation);
 					if (this.random != 0)
 					{
-						gameObject15.GetComponent<multAst>().mat = this.mat;
+						clone.GetComponent<multAst>().mat = this.mat;
 					}
 					this.cants[this.mat] += this.random;
 					this.tope[this.mat]++;
@@ -336,10 +336,10 @@ public class randomGenV2 : MonoBehaviour
 				this.mat = Random.Range(0, 7);
 				if (this.cants[this.mat] <= this.topesA[this.mat])
 				{
-					GameObject gameObject16 = Object.Instantiate(this.objetos[this.random], this.sectD[n].GetComponent<Transform>().position, this.sectD[n].GetComponent<Transform>().rotation);
+					GameObject clone = Object.Instantiate(this.objetos[this.random], this.sectD[n].GetComponent<Transform>().position, this.sectD[n].GetComponent<Transform>().rotation);
 					if (this.random != 0)
 					{
-						gameObject16.GetComponent<multAst>().mat = this.mat;
+						clone.GetComponent<multAst>().mat = this.mat;
 					}
 					this.cants[this.mat] += this.random;
 					this.tope[this.mat]++;
