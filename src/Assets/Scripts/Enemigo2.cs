@@ -46,7 +46,7 @@ public class Enemigo2 : MonoBehaviour
     private int dispMax;
 
     //Accion
-    private GameObject[] targetNigero;
+    private GameObject[] targetHuida;
     private int run;
     bool healing;
 
@@ -61,7 +61,7 @@ public class Enemigo2 : MonoBehaviour
 
     //Pathing
     private GameObject[] target;
-    private Bases coso;
+    private Bases bases;
     bool yendo;
 
     private void Start()
@@ -70,7 +70,7 @@ public class Enemigo2 : MonoBehaviour
         player = GameObject.Find("Jugador").transform;
         sun = GameObject.Find("Sol").transform;
         jugador = GameObject.Find("Jugador");
-        coso = GameObject.Find("Camara B").GetComponent<Bases>();
+        bases = GameObject.Find("Camara B").GetComponent<Bases>();
 
         //Exp
         exp = UnityEngine.Random.Range(10f, jugador.GetComponent<Jugador>().expMax / 5f);
@@ -80,51 +80,51 @@ public class Enemigo2 : MonoBehaviour
 
         //Asignar materiales
         //Vidrio
-        int forancho = UnityEngine.Random.Range(0, vidrios.Length);
+        int random = UnityEngine.Random.Range(0, vidrios.Length);
         for(int i = 0; i < vidrio.Length; i++)
         {
-            vidrio[i].GetComponent<MeshRenderer>().material = vidrios[forancho];
+            vidrio[i].GetComponent<MeshRenderer>().material = vidrios[random];
         }
         //Cuerpo
-        forancho = UnityEngine.Random.Range(0, cuerpos.Length);
+        random = UnityEngine.Random.Range(0, cuerpos.Length);
         for (int i = 0; i < cuerpo.Length; i++)
         {
-            cuerpo[i].GetComponent<MeshRenderer>().material = cuerpos[forancho];
+            cuerpo[i].GetComponent<MeshRenderer>().material = cuerpos[random];
         }
         //Propulsores
-        forancho = UnityEngine.Random.Range(0, thrusts.Length);
+        random = UnityEngine.Random.Range(0, thrusts.Length);
         for (int i = 0; i < thrust.Length; i++)
         {
-            thrust[i].GetComponent<MeshRenderer>().material = thrusts[forancho];
+            thrust[i].GetComponent<MeshRenderer>().material = thrusts[random];
         }
         //Detalles
-        forancho = UnityEngine.Random.Range(0, details.Length);
+        random = UnityEngine.Random.Range(0, details.Length);
         for (int i = 0; i < detail.Length; i++)
         {
-            detail[i].GetComponent<MeshRenderer>().material = details[forancho];
+            detail[i].GetComponent<MeshRenderer>().material = details[random];
         }
 
         //ASignar piezas
         //Vidrio
-        forancho = UnityEngine.Random.Range(0, piezasVid.Length);
-        piezasVid[forancho].gameObject.SetActive(true);
+        random = UnityEngine.Random.Range(0, piezasVid.Length);
+        piezasVid[random].gameObject.SetActive(true);
 
         //Alerones
-        forancho = UnityEngine.Random.Range(0, piezasAla.Length);
-        piezasAla[forancho].gameObject.SetActive(true);
+        random = UnityEngine.Random.Range(0, piezasAla.Length);
+        piezasAla[random].gameObject.SetActive(true);
 
         //Thrust
-        forancho = UnityEngine.Random.Range(0, piezasThr.Length);
-        piezasThr[forancho].gameObject.SetActive(true);
+        random = UnityEngine.Random.Range(0, piezasThr.Length);
+        piezasThr[random].gameObject.SetActive(true);
 
         //Details
-        forancho = UnityEngine.Random.Range(0, piezasDet.Length);
-        piezasDet[forancho].gameObject.SetActive(true);
+        random = UnityEngine.Random.Range(0, piezasDet.Length);
+        piezasDet[random].gameObject.SetActive(true);
 
         //Canon
-        forancho = UnityEngine.Random.Range(0, piezasCanon.Length);
-        piezasCanon[forancho].gameObject.SetActive(true);
-        piezasCanon[forancho].GetComponent<Pieza>().activa();
+        random = UnityEngine.Random.Range(0, piezasCanon.Length);
+        piezasCanon[random].gameObject.SetActive(true);
+        piezasCanon[random].GetComponent<Pieza>().activa();
 
         //Velocidad de giro
         velGiro = 1.0f;
@@ -156,9 +156,9 @@ public class Enemigo2 : MonoBehaviour
                 clone.GetComponent<Rigidbody>().AddForce(clone.transform.forward * UnityEngine.Random.Range(5, 10));
             }
             jugador.GetComponent<Jugador>().exp += exp;
-            if(coso.accionN == 0)
+            if(bases.accionN == 0)
             {
-                coso.avance += 1;
+                bases.avance += 1;
             }
             Destroy(gameObject);
         }
@@ -169,22 +169,22 @@ public class Enemigo2 : MonoBehaviour
 
         if (vida <= run)
         {
-            if (!nigero)
+            if (!huyendo)
             {
-                targetNigero = GameObject.FindGameObjectsWithTag("run");
-                randomizer = UnityEngine.Random.Range(0, targetNigero.Length);
-                nigero = true;
+                targetHuida = GameObject.FindGameObjectsWithTag("run");
+                randomizer = UnityEngine.Random.Range(0, targetHuida.Length);
+                huyendo = true;
             }
 
-            dir = targetNigero[randomizer].GetComponent<Transform>().position - transform.position;
+            dir = targetHuida[randomizer].GetComponent<Transform>().position - transform.position;
             cosoVel = velGiro*Time.deltaTime;
             dirNuevo = Vector3.RotateTowards(transform.forward, dir, cosoVel, 0.0f);
             transform.rotation = Quaternion.LookRotation(dirNuevo);
 
-            Vector3 targetDirRUN = targetNigero[randomizer].GetComponent<Transform>().position - transform.position;
+            Vector3 targetDirRUN = targetHuida[randomizer].GetComponent<Transform>().position - transform.position;
             float angleRUN = Vector3.Angle(targetDirRUN, transform.forward);
 
-            follow = Vector3.Distance(targetNigero[randomizer].GetComponent<Transform>().position, transform.position);
+            follow = Vector3.Distance(targetHuida[randomizer].GetComponent<Transform>().position, transform.position);
             if (follow>=5f)
             {
                 if(angleRUN <= 10)
@@ -267,11 +267,11 @@ public class Enemigo2 : MonoBehaviour
         healing = true;
         yield return new WaitForSeconds(Random.Range(7, 15));
         vida = vidaMax;
-        nigero = true;
+        huyendo = true;
         healing = false;
     }
 
-    bool nigero;
+    bool huyendo;
     IEnumerator change()
     {
         yendo = true;

@@ -218,21 +218,21 @@ public class Jugador : MonoBehaviour
         go();
     }
 
-    public void allMoney(bool coso)
+    public void allMoney(bool activo)
     {
-        all = coso;
+        all = activo;
         lvlK = false;
     }
 
-    public void lvlTimesK(bool coso)
+    public void lvlTimesK(bool activo)
     {
-        lvlK = coso;
+        lvlK = activo;
         all = false;
     }
 
-    public void halfSP(bool coso)
+    public void halfSP(bool activo)
     {
-        SP = coso;
+        SP = activo;
     }
 
     public void repairDead()
@@ -240,10 +240,10 @@ public class Jugador : MonoBehaviour
         manager.sectorActual = manager.home;
         SceneManager.LoadScene("sectores");
         manager.textoNivel.SetActive(false);
-        StartCoroutine(cosoEse());
+        StartCoroutine(repairDeadShip());
     }
 
-    IEnumerator cosoEse()
+    IEnumerator repairDeadShip()
     {
         yield return new WaitForSeconds(0.1f);
 

@@ -68,14 +68,14 @@ public class mainMenu : MonoBehaviour
         QualitySettings.SetQualityLevel(cosoCal);
     }
 
-    public void pantComp(bool coso)
+    public void pantComp(bool activo)
     {
-        Screen.fullScreen = coso;
+        Screen.fullScreen = activo;
     }
 
-    public void starNest(bool coso)
+    public void starNest(bool activo)
     {
-        manager.starnest = coso;
+        manager.starnest = activo;
     }
 
     public void Jugar()

@@ -436,18 +436,18 @@ public class Nave2 : MonoBehaviour
         sectSelect.text = manager.nombresDisplay[sectAct];
         manager.home = sectAct;
 
-        int LucesCuerpo = Random.Range(0, cuerps.Length); categorias[0].color = cuerps[LucesCuerpo].color;
-        int vida = Random.Range(0, vids.Length); categorias[1].color = vids[vida].color;
+        int cuerpoCol = Random.Range(0, cuerps.Length); categorias[0].color = cuerps[cuerpoCol].color;
+        int vidrioCol = Random.Range(0, vids.Length); categorias[1].color = vids[vidrioCol].color;
         int thrustCol = Random.Range(0, thrus.Length); categorias[2].color = thrus[thrustCol].color;
         detailC = Random.Range(0, dets.Length); categorias[3].color = dets[detailC].color;
 
-        if (vida == 0) { vidC = 4; }
-        if (vida == 1) { vidC = 0; }
-        if (vida == 2) { vidC = 2; }
+        if (vidrioCol == 0) { vidC = 4; }
+        if (vidrioCol == 1) { vidC = 0; }
+        if (vidrioCol == 2) { vidC = 2; }
 
-        if (LucesCuerpo == 0) { cuerpC = 8; }
-        if (LucesCuerpo == 1) { cuerpC = 7; }
-        if (LucesCuerpo == 2) { cuerpC = 3; }
+        if (cuerpoCol == 0) { cuerpC = 8; }
+        if (cuerpoCol == 1) { cuerpC = 7; }
+        if (cuerpoCol == 2) { cuerpC = 3; }
 
         if (thrustCol == 0) { thrustC = 8; }
         if (thrustCol == 1) { thrustC = 6; }

@@ -86,13 +86,13 @@ public class pasuMenu : MonoBehaviour {
     {
         QualitySettings.SetQualityLevel(cosoCal);
     }
-    public void pantComp(bool coso)
+    public void pantComp(bool activo)
     {
-        Screen.fullScreen = coso;
+        Screen.fullScreen = activo;
     }
-    public void starNest(bool coso)
+    public void starNest(bool activo)
     {
-        manager.starnest = coso;
+        manager.starnest = activo;
     }
 
     // Update is called once per frame

@@ -28,11 +28,11 @@ public class Enemigo : MonoBehaviour {
 	bool can;
 	float stop, dano, vel, sigue, sol, follow, rango, maxSpeed;
 	int dispMin, dispMax;
-	Bases coso;
+	Bases bases;
 	Vector3 dir, dirNuevo;
-	bool yendo, nigero, healing;
+	bool yendo, huyendo, healing;
 	int randomizer, run;
-	GameObject[] target, targetNigero;
+	GameObject[] target, targetHuida;
 	public manager manager;
 	public Jugador play;
 	public Character car;
@@ -56,7 +56,7 @@ public class Enemigo : MonoBehaviour {
 		car = GameObject.Find ("Camara B").transform.GetComponent<Character>();
 		sun = GameObject.Find ("Sol").transform;
 		jugador = GameObject.Find ("Jugador");
-		coso = GameObject.Find ("Camara B").GetComponent<Bases>();
+		bases = GameObject.Find ("Camara B").GetComponent<Bases>();
 		exp = Random.Range(10f, jugador.GetComponent<Jugador>().expMax/5f);
 		vel = Random.Range (3, 7);
 		rango = Random.Range(10, 25);
@@ -132,8 +132,8 @@ public class Enemigo : MonoBehaviour {
 				jugador.GetComponent<Jugador> ().subeNivel ();
 				jugador.GetComponent<Jugador> ().exp += -exp;
 			}
-			if (coso.accionNF == 0) {
-				coso.avance++;
+			if (bases.accionNF == 0) {
+				bases.avance++;
 			}
 			manager.eneAct--;
 			Destroy (gameObject);
@@ -176,12 +176,12 @@ public class Enemigo : MonoBehaviour {
 		Vector3 targetDir = player.position - gameObject.transform.position;
 		float angle = Vector3.Angle (targetDir, gameObject.transform.forward);
 		if (vida <= run) { 
-			if (nigero == false) {
+			if (huyendo == false) {
 				Debug.Log ("nigeroooo");
 				target = GameObject.FindGameObjectsWithTag ("run");
 				randomizer = Random.Range (0, target.Length);
 				Debug.Log (target [randomizer].name);
-				nigero = true;
+				huyendo = true;
 			}
 			follow = Vector3.Distance (target [randomizer].GetComponent<Transform> ().position, transform.position);
 			Vector3 correr = target [randomizer].GetComponent<Transform> ().position;
@@ -232,7 +232,7 @@ public class Enemigo : MonoBehaviour {
 		healing = true;
 		yield return new WaitForSeconds (Random.Range(7, 15));
 		vida = vidaMax;
-		nigero = false;
+		huyendo = false;
 		healing = false;
 	}
 
