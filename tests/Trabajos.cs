@@ -4,11 +4,11 @@ using UnityEngine.UI;
 using Xunit;
 using static Juego;
 
-// One test for each job of ../shared/JOBS.md, through the game's own scripts as example/ joins them.
+// One test for each job of the game, through the game's own scripts as example/ joins them.
 public class Trabajos
 {
     [Fact]
-    public void Job01_Splash_loads_the_menu_after_its_time()
+    public void Splash_loads_the_menu_after_its_time()
     {
         Scenes.Start();
         Do("wait 2.9");
@@ -19,7 +19,7 @@ public class Trabajos
     }
 
     [Fact]
-    public void Job02_Main_menu_panels_options_new_game_and_bye()
+    public void Main_menu_panels_options_new_game_and_bye()
     {
         Scenes.Start();
         Do("wait 3.2", "press Escape");
@@ -51,7 +51,7 @@ public class Trabajos
     }
 
     [Fact]
-    public void Job03_Ship_builder_shows_parts_and_starts_play_with_their_stats()
+    public void Ship_builder_shows_parts_and_starts_play_with_their_stats()
     {
         Constructor();
         Nave2 nave = Get<Nave2>("Nave");
@@ -91,7 +91,7 @@ public class Trabajos
     }
 
     [Fact]
-    public void Job04_Flight_thrusts_turns_and_is_followed_by_the_camera()
+    public void Flight_thrusts_turns_and_is_followed_by_the_camera()
     {
         Jugando();
         Input.Hold(KeyCode.W);
@@ -110,7 +110,7 @@ public class Trabajos
     }
 
     [Fact]
-    public void Job05_Shooting_damages_what_the_bullet_hits()
+    public void Shooting_damages_what_the_bullet_hits()
     {
         Jugando();
         Lleva(new Vector3(200, 0, 0));
@@ -128,7 +128,7 @@ public class Trabajos
     }
 
     [Fact]
-    public void Job06_HUD_shows_health_experience_money_storage_and_damage()
+    public void HUD_shows_health_experience_money_storage_and_damage()
     {
         Jugando();
         ElJugador.vida = ElJugador.vidaMax * 0.35f;
@@ -149,7 +149,7 @@ public class Trabajos
     }
 
     [Fact]
-    public void Job07_Levels_rise_when_experience_is_full()
+    public void Levels_rise_when_experience_is_full()
     {
         Jugando();
         float vidaMax = ElJugador.vidaMax;
@@ -161,7 +161,7 @@ public class Trabajos
     }
 
     [Fact]
-    public void Job08_Death_screen_and_repair_paying_all_money()
+    public void Death_screen_and_repair_paying_all_money()
     {
         Jugando();
         ElJugador.dinero = 499;
@@ -189,7 +189,7 @@ public class Trabajos
     }
 
     [Fact]
-    public void Job09_Skill_points_are_spent_shown_and_given_back()
+    public void Skill_points_are_spent_shown_and_given_back()
     {
         Jugando();
         Character ficha = Get<Character>("Camara B");
@@ -206,7 +206,7 @@ public class Trabajos
     }
 
     [Fact]
-    public void Job10_Inventory_totals_and_burning_from_the_panel()
+    public void Inventory_totals_and_burning_from_the_panel()
     {
         Jugando();
         Inventario inv = ElJugador.GetComponent<Inventario>();
@@ -232,7 +232,7 @@ public class Trabajos
     }
 
     [Fact]
-    public void Job11_Player_menus_open_one_tab_at_a_time()
+    public void Player_menus_open_one_tab_at_a_time()
     {
         Jugando();
         PlayerMenus menus = Get<PlayerMenus>("Camara B");
@@ -249,7 +249,7 @@ public class Trabajos
     }
 
     [Fact]
-    public void Job12_Pause_stops_time_and_goes_back_to_the_menu()
+    public void Pause_stops_time_and_goes_back_to_the_menu()
     {
         Jugando();
         pasuMenu pausa = Get<pasuMenu>("Pausa");
@@ -275,7 +275,7 @@ public class Trabajos
     }
 
     [Fact]
-    public void Job13_Sectors_get_their_figures_and_the_player_is_saved_and_loaded()
+    public void Sectors_get_their_figures_and_the_player_is_saved_and_loaded()
     {
         Jugando();
         manager m = ElManager;
@@ -295,7 +295,7 @@ public class Trabajos
     }
 
     [Fact]
-    public void Job14_Travel_through_a_portal_and_back_to_a_sector()
+    public void Travel_through_a_portal_and_back_to_a_sector()
     {
         Jugando();
         int home = ElManager.home;
@@ -316,7 +316,7 @@ public class Trabajos
     }
 
     [Fact]
-    public void Job15_Compass_points_home_in_sector_zero_only()
+    public void Compass_points_home_in_sector_zero_only()
     {
         Jugando();
         Assert.False(ElManager.flecha.flecha.activeSelf);
@@ -328,7 +328,7 @@ public class Trabajos
     }
 
     [Fact]
-    public void Job16_Asteroid_fields_are_placed_and_break_into_loot()
+    public void Asteroid_fields_are_placed_and_break_into_loot()
     {
         Constructor();
         ElManager.riqueza[Get<Nave2>("Nave").sectAct] = 10;
@@ -346,7 +346,7 @@ public class Trabajos
     }
 
     [Fact]
-    public void Job17_Loot_drifts_to_the_player_and_fills_the_inventory()
+    public void Loot_drifts_to_the_player_and_fills_the_inventory()
     {
         Jugando();
         Lleva(new Vector3(200, 0, 0));
@@ -361,7 +361,7 @@ public class Trabajos
     }
 
     [Fact]
-    public void Job18_Enemies_patrol_chase_shoot_flee_and_die_into_loot()
+    public void Enemies_patrol_chase_shoot_flee_and_die_into_loot()
     {
         Jugando();
         Enemigo enemigo = Get<Enemigo>("Enemigo");
@@ -391,7 +391,7 @@ public class Trabajos
     }
 
     [Fact]
-    public void Job19_Trading_base_buys_sells_repairs_and_gives_missions()
+    public void Trading_base_buys_sells_repairs_and_gives_missions()
     {
         Jugando();
         Lleva(new Vector3(0, 0, 25));
@@ -415,7 +415,7 @@ public class Trabajos
     }
 
     [Fact]
-    public void Job20_Sun_deposits_at_home_and_raids_elsewhere()
+    public void Sun_deposits_at_home_and_raids_elsewhere()
     {
         Jugando();
         int sector = ElManager.sectorActual;
@@ -438,7 +438,7 @@ public class Trabajos
     }
 
     [Fact]
-    public void Job21_Enemy_base_raid_succeeds_or_brings_an_enemy_out()
+    public void Enemy_base_raid_succeeds_or_brings_an_enemy_out()
     {
         Jugando();
         Lleva(new Vector3(0, 0, 75));
@@ -459,7 +459,7 @@ public class Trabajos
     }
 
     [Fact]
-    public void Job22_Music_plays_menu_tracks_then_background_tracks_one_after_another()
+    public void Music_plays_menu_tracks_then_background_tracks_one_after_another()
     {
         Scenes.Start();
         musica musica = Get<musica>("Player");
@@ -482,7 +482,7 @@ public class Trabajos
     }
 
     [Fact]
-    public void Job23_Clean_up_in_spawn_zones_and_after_a_time()
+    public void Clean_up_in_spawn_zones_and_after_a_time()
     {
         Jugando();
         GameObject roca = Object.Instantiate(Roca, Obj("Inicio").transform.position, Quaternion.identity);
